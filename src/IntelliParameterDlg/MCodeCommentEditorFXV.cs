@@ -429,7 +429,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
                 // m_iChangeTarget is 1-based. For example, a section value of "3" with five
                 // entries reads entry [2]. The set button is enabled only when that entry is a
                 // code in 1–18, 81–83 or 129–131.
-                if (szInputValue.Count > m_iChangeTarget && 0 < m_iChangeTarget) {
+                if (szInputValue.Count >= m_iChangeTarget && 0 < m_iChangeTarget) {
                     Int32 iMcodeData = 0;
                     if (true == Int32.TryParse(szInputValue[m_iChangeTarget - 1], out iMcodeData)) {
                         if ((1 <= iMcodeData && iMcodeData <= 18) ||
@@ -523,7 +523,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
             // The setButton is enabled only when m_iChangeTarget is at least 1, so the index
             // m_iChangeTarget - 1 is never negative. For example, target 2 with a four-entry list
             // replaces entry [1].
-            if(m_iChangeTarget < m_szSelectMCodeData.Count) {
+            if(m_iChangeTarget <= m_szSelectMCodeData.Count) {
                 m_szSelectMCodeData[m_iChangeTarget - 1] = szMCode;
             }
             // Dictionary.Add throws on a key that is already present. This relies on SetOutputDic
