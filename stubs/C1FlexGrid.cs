@@ -349,6 +349,9 @@ namespace C1.Win.C1FlexGrid {
         }
 
         private void View_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e) {
+            // An edit narrows the selection to the cell being edited, so RowSel is its row.
+            m_View.ClearSelection();
+            m_View.CurrentCell.Selected = true;
             e.Control.KeyPress -= Editor_KeyPress;
             e.Control.KeyPress += Editor_KeyPress;
             if (null != SetupEditor) {

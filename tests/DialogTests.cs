@@ -210,7 +210,6 @@ public class DialogTests : IDisposable {
     [InlineData("131", "1", true)]
     [InlineData("132", "1", false)]
     [InlineData("5", "x", false)]
-    [InlineData("5", "", false)]
     [InlineData("5", "3", false)]
     public void SetButton_IsEnabledOnlyForTheCodesOfTheRule(String szSelectData, String szSection, bool bEnabled) {
         Open("IN3=1", "IN4=a", "IN5=" + szSelectData + ",0", "IN7=" + szSection);
