@@ -164,6 +164,14 @@ public class DialogTests : IDisposable {
     }
 
     [Fact]
+    public void Set_OverSeveralRowsWritesTheCodeOfTheRowItChecked() {
+        Open("IN3=1,2", "IN4=a,b", "IN5=3", "IN6=5", "IN7=1");
+        Select(1, 2);
+        Click("button3");
+        Assert.Equal(new[] { "2" }, Output("IN6"));
+    }
+
+    [Fact]
     public void Ok_ReturnsBothListsInTheInputKeyStyleAndCloses() {
         Open("P_TOPXY=X", "MCode=1,,3", "MCodeComment=a,b,c");
         Click("button1");

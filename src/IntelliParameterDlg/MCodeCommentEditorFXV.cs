@@ -519,7 +519,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
                 szOutputKey = InputKey2[5];
             }
 
-            String szMCode = mainGrid[mainGrid.Row, iColMCode].ToString();
+            String szMCode = mainGrid[mainGrid.RowSel, iColMCode].ToString();
             // The setButton is enabled only when m_iChangeTarget is at least 1, so the index
             // m_iChangeTarget - 1 is never negative. For example, target 2 with a four-entry list
             // replaces entry [1].
