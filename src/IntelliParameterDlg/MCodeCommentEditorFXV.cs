@@ -220,14 +220,14 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
 
             // Header cells are centred; in data rows only the number column is centred and the
             // code and comment columns are left-aligned.
-            mainGrid.SetCellStyle(0, 0, "CenterAlign");
-            mainGrid.SetCellStyle(0, 1, "CenterAlign");
-            mainGrid.SetCellStyle(0, 2, "CenterAlign");
+            mainGrid.SetCellStyle(0, iColNo, "CenterAlign");
+            mainGrid.SetCellStyle(0, iColMCode, "CenterAlign");
+            mainGrid.SetCellStyle(0, iColMCodeComment, "CenterAlign");
 
             for (Int32 iRow = 1; iRow < iMaxRowCount; iRow++) {
-                mainGrid.SetCellStyle(iRow, 0, "CenterAlign");
-                mainGrid.SetCellStyle(iRow, 1, "LeftAlign");
-                mainGrid.SetCellStyle(iRow, 2, "LeftAlign");
+                mainGrid.SetCellStyle(iRow, iColNo, "CenterAlign");
+                mainGrid.SetCellStyle(iRow, iColMCode, "LeftAlign");
+                mainGrid.SetCellStyle(iRow, iColMCodeComment, "LeftAlign");
             }
         } 
 
