@@ -634,7 +634,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
                                 StringResource.Instance.GetString(GXW3StringID.TITLE_KEY),      // タイトルキー
                                 MessageBoxButtons.OK,                                           // ＯＫボタン表示
                                 MessageBoxIcon.Information);                                    // 確認
-                            (mainGrid.Editor).Text = "";
+                            mainGrid.Editor.Text = "";
                             // Cancelling keeps the editor open on the cleared cell, so the
                             // out-of-range value is not stored.
                             e.Cancel = true;
@@ -660,7 +660,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
                                             StringResource.Instance.GetString(GXW3StringID.TITLE_KEY),      // タイトルキー
                                             MessageBoxButtons.OK,                                           // ＯＫボタン表示
                                             MessageBoxIcon.Information);
-                                        (mainGrid.Editor).Text = "";
+                                        mainGrid.Editor.Text = "";
                                         // Unlike the range error, this does not cancel the edit;
                                         // it only clears the editor text before leaving.
                                         return;
@@ -684,7 +684,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
                                 StringResource.Instance.GetString(GXW3StringID.TITLE_KEY),      // タイトルキー
                                 MessageBoxButtons.OK,                                           // ＯＫボタン表示
                                 MessageBoxIcon.Information);                                    // 確認
-                            (mainGrid.Editor).Text = "";
+                            mainGrid.Editor.Text = "";
                         }
                     }
                     break;
