@@ -246,10 +246,9 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
             AnalysisInputData(szInputDataDic);
 
             // タイトルやＸ、Ｙ軸を決める
-            String szAxis = m_szTopXY;
             // This builds the caption. For example, title "T", position "A" and unit "U" give "T
             // A:U".
-            Text = m_szTitle + " " + szAxis + ":" + m_szUnitName;
+            Text = m_szTitle + " " + m_szTopXY + ":" + m_szUnitName;
 
             // データを表示
             Int32 iRow;
@@ -701,7 +700,6 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
         private void setButton_Click(object sender, EventArgs e) {
             Int32 selectRow = mainGrid.RowSel;
             String szMCode = mainGrid[selectRow, iColMCode].ToString();
-            String szComment = mainGrid[selectRow, iColMCodeComment].ToString();
 
             if (String.IsNullOrEmpty(szMCode)) {
                 // クリア
