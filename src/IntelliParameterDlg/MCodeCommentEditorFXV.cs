@@ -191,9 +191,9 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
             mainGrid.AllowResizing = C1.Win.C1FlexGrid.AllowResizingEnum.None;
 
             // テーブルサイズ
-            mainGrid.Rows.Count = iMaxRowCount;
             // Fifty-one rows give one header row plus fifty data rows, replacing the row count set
             // in the designer.
+            mainGrid.Rows.Count = iMaxRowCount;
             mainGrid.Cols.Count = iMaxColCount;
 
             // テーブル列サイズ指定
