@@ -577,7 +577,7 @@ namespace Mileria.GXW3.WorkWindow.Parameter.IntelliParameterDlg {
             // '.', backspace and Enter pass in every column. A '.' in the code column is later
             // rejected by ValidateEdit as unparsable.
             if ('.' == e.KeyChar || 
-                (char)8 == e.KeyChar || // バックスペース
+                '\b' == e.KeyChar || // バックスペース
                 '\r' == e.KeyChar) {
                 return;
             }
